@@ -323,7 +323,7 @@ namespace TS
         private bool SetCarrierInfo(string login)
         {
             WARPExchange.Services s = new WARPExchange.Services();
-            dynamic result = ((WARPExchange._Services)s).ReturnCarrier(Transport, _command.ProductCode, login, true);
+            dynamic result = s.ReturnCarrier(Transport, _command.ProductCode, login, true);
 
             if (result[0, 0] == Constants.Error)
             {
@@ -352,10 +352,10 @@ namespace TS
 
             dynamic tsInfo;
             object rt1 = Transport;
-            tsInfo = ((WARPExchange._Services)service).DoCompanyUniques(ref rt1, true);
+            tsInfo = service.DoCompanyUniques(ref rt1, true);
 
             bool option = true;
-            tsInfo = ((WARPExchange._Services)service).MakeItSo(ref rt, _userLogin, _userPassword, ref option, true);
+            tsInfo = service.MakeItSo(ref rt, _userLogin, _userPassword, ref option, true);
 
             if (tsInfo[0, 0] == "OK")
             {
@@ -465,7 +465,7 @@ namespace TS
             if (items.Count <= 0)
             {
                 WARPExchange.Services s = new WARPExchange.Services();
-                dynamic c = ((WARPExchange._Services)s).ReturnCommand(code.Code, false);
+                dynamic c = s.ReturnCommand(code.Code, false);
 
                 for (int x = 0; x <= 5; x++)
                 {
@@ -526,7 +526,7 @@ namespace TS
         private string VendorConfig(string user, string adminPW, string logo)
         {
             WARPCfg.Services s = new WARPCfg.Services();
-            dynamic result = ((WARPCfg._Services)s).VendorConfig(user, ref adminPW, ref logo);
+            dynamic result = s.VendorConfig(user, ref adminPW, ref logo);
 
             if (result[0, 0] != "OK")
             {

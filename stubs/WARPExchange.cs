@@ -10,15 +10,7 @@ using WARPEngine;
 
 namespace WARPExchange
 {
-    public interface _Services
-    {
-        object ReturnCommand(string code, bool showErrors);
-        object ReturnCarrier(Transport transport, string code, string login, bool showErrors);
-        object DoCompanyUniques(ref object transport, bool showErrors);
-        object MakeItSo(ref object transport, string login, string password, ref bool option, bool showErrors);
-    }
-
-    public class Services : _Services
+    public class Services
     {
         internal static string CacheFile
         {
@@ -113,12 +105,7 @@ namespace WARPExchange
 
 namespace WARPCfg
 {
-    public interface _Services
-    {
-        object VendorConfig(string user, ref string adminPW, ref string logo);
-    }
-
-    public class Services : _Services
+    public class Services
     {
         public object VendorConfig(string user, ref string adminPW, ref string logo)
         {
