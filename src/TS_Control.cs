@@ -363,7 +363,7 @@ namespace TS
                 {
                     tsInfo = service.TransactionDisplayUI(rt);     //displays the UI locally
 
-                    if (tsInfo[0, 0] == "ERROR")
+                    if (tsInfo[0, 0] == Constants.Error)
                     {
                         MessageBox.Show(tsInfo[0, 0]);
                         MessageBox.Show(tsInfo[1, 0]);
