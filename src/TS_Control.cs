@@ -459,8 +459,7 @@ namespace TS
 
         private List<CommandContainer> BuildCommandList(TSVendorCode code)
         {
-            List<CommandContainer> items = new List<CommandContainer>();
-            items = _commandContainers.Where(c => c.ProductCode == code.Code).ToList();
+            List<CommandContainer> items = _commandContainers.Where(c => c.ProductCode == code.Code).ToList();
 
             if (items.Count <= 0)
             {
